@@ -1110,7 +1110,7 @@ if(list == null) {
         return Array.IndexOf(knownTypes, type);
     }
 
-    protected internal override void Serialize(int key, object value, ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoWriter dest)
     {
         switch(key)
         {
@@ -1127,7 +1127,7 @@ if(list == null) {
         }
     }
 
-    protected internal override object Deserialize(int key, object value, ProtoReader source)
+    protected override object Deserialize(int key, object value, ProtoReader source)
     {
         switch(key)
         {
