@@ -50,7 +50,7 @@ namespace caldarex.world.entities.tests {
     }
 
     [Fact]
-    public void J1_WritesTilesThenRoute() {
+    public void WritesTilesThenRoute() {
       var tile = new STileDTO { tx = 1, ty = 2, x = 1, image = new byte[] { 7 }, imageSingleColorCode = 5 };
       tile.enrichment.Add(new STileDTO.EnrichmentDTO { type = "e", parent = "p" });
       var road = new STileDTO.RoutePointDTO { x = 3, z = 4 };
@@ -73,7 +73,7 @@ namespace caldarex.world.entities.tests {
     }
 
     [Fact]
-    public void J2_ReadsTheWholeGraphBack() {
+    public void ReadsTheWholeGraphBack() {
       var back = (RoutePackageDTO)Read(Write(Sample()), typeof(RoutePackageDTO));
 
       Assert.Equal(new[] { 1, 2 }, back.stile.Select(t => t.tx));
@@ -99,7 +99,7 @@ namespace caldarex.world.entities.tests {
     }
 
     [Fact]
-    public void J3_EachContractTypeIsItsOwnMessage() {
+    public void EachContractTypeIsItsOwnMessage() {
       foreach (var value in EightTypes()) {
         var bytes = Write(value);
         var back = Read(bytes, value.GetType());
@@ -109,7 +109,7 @@ namespace caldarex.world.entities.tests {
     }
 
     [Fact]
-    public void J4_UnknownFieldsAreWrittenBack() {
+    public void UnknownFieldsAreWrittenBack() {
       foreach (var value in EightTypes()) {
         // Field 15 as a varint of 42: no contract declares it.
         var bytes = Write(value).Concat(Hex("78 2A")).ToArray();
@@ -118,7 +118,7 @@ namespace caldarex.world.entities.tests {
     }
 
     [Fact]
-    public void J5_AttributeModelAgreesWithTheSerializer() {
+    public void AttributeModelAgreesWithTheSerializer() {
       var bytes = Write(Sample());
       var stream = new MemoryStream();
       ProtoBuf.Serializer.Serialize(stream, Sample());
