@@ -28,8 +28,7 @@ private static void Write(caldarex.world.entities.RouteDTO obj, ProtoWriter dest
 Type expected = typeof(caldarex.world.entities.RouteDTO);
 // Only the exact RouteDTO type is accepted. A derived instance throws, because its extra members
 // would otherwise be dropped silently from the output.
-if(ReferenceEquals(obj.GetType(), expected)) {
-} else {
+if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RouteDTO), obj.GetType());
 }
 {
@@ -215,8 +214,7 @@ if(list == null) {
 
 private static void Write(caldarex.world.entities.RouteDTO.NavigationPointDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.RouteDTO.NavigationPointDTO);
-if(ReferenceEquals(obj.GetType(), expected)) {
-} else {
+if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RouteDTO.NavigationPointDTO), obj.GetType());
 }
 {
@@ -342,8 +340,7 @@ if(val != null) { obj.linked = val; }
 
 private static void Write(caldarex.world.entities.RouteDTO.RouteStageDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.RouteDTO.RouteStageDTO);
-if(ReferenceEquals(obj.GetType(), expected)) {
-} else {
+if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RouteDTO.RouteStageDTO), obj.GetType());
 }
 {
@@ -453,8 +450,7 @@ if(val != null) { obj.targetDisplayName = val; }
 
 private static void Write(caldarex.world.entities.RoutePackageDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.RoutePackageDTO);
-if(ReferenceEquals(obj.GetType(), expected)) {
-} else {
+if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RoutePackageDTO), obj.GetType());
 }
 {
@@ -545,8 +541,7 @@ if(val != null) { obj.route = val; }
 
 private static void Write(caldarex.world.entities.STileDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.STileDTO);
-if(ReferenceEquals(obj.GetType(), expected)) {
-} else {
+if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO), obj.GetType());
 }
 {
@@ -756,8 +751,7 @@ obj.imageSingleColorCode = val;
 
 private static void Write(caldarex.world.entities.STileDTO.EnrichmentDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.STileDTO.EnrichmentDTO);
-if(ReferenceEquals(obj.GetType(), expected)) {
-} else {
+if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO.EnrichmentDTO), obj.GetType());
 }
 {
@@ -908,8 +902,7 @@ obj.rotation = val;
 
 private static void Write(caldarex.world.entities.STileDTO.RouteConnectionDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.STileDTO.RouteConnectionDTO);
-if(ReferenceEquals(obj.GetType(), expected)) {
-} else {
+if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO.RouteConnectionDTO), obj.GetType());
 }
 {
@@ -1012,8 +1005,7 @@ if(val != null) { obj.elemText = val; }
 
 private static void Write(caldarex.world.entities.STileDTO.RoutePointDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.STileDTO.RoutePointDTO);
-if(ReferenceEquals(obj.GetType(), expected)) {
-} else {
+if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO.RoutePointDTO), obj.GetType());
 }
 {
