@@ -37,16 +37,14 @@ if(!ReferenceEquals(obj.GetType(), expected)) {
  string val = obj.name;
 // A null string writes no field at all. An empty string is still written as a zero-length field
 // and reads back as empty, not null.
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
 }
 }
 {
  string val = obj.displayName;
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
 }
@@ -65,8 +63,7 @@ if(val == null) {
 }
 {
  System.Collections.Generic.List<caldarex.world.entities.RouteDTO.NavigationPointDTO> list = obj.point;
-if(list == null) {
-}else{
+if(list != null) {
  // Each element is written as its own length-prefixed field 5. A null list and an empty list both
  // produce nothing, so they cannot be told apart after a round trip.
  using (System.Collections.Generic.List<caldarex.world.entities.RouteDTO.NavigationPointDTO>.Enumerator e = list.GetEnumerator()) {
@@ -83,8 +80,7 @@ if(list == null) {
 }
 {
  System.Collections.Generic.List<caldarex.world.entities.RouteDTO.RouteStageDTO> list = obj.stage;
-if(list == null) {
-}else{
+if(list != null) {
  using (System.Collections.Generic.List<caldarex.world.entities.RouteDTO.RouteStageDTO>.Enumerator e = list.GetEnumerator()) {
     while(e.MoveNext()) {
       ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
@@ -249,8 +245,7 @@ if(!ReferenceEquals(obj.GetType(), expected)) {
 }
 {
  string val = obj.linked;
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
 }
@@ -361,16 +356,14 @@ if(!ReferenceEquals(obj.GetType(), expected)) {
 }
 {
  string val = obj.startDisplayName;
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(4, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
 }
 }
 {
  string val = obj.targetDisplayName;
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(5, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
 }
@@ -457,8 +450,7 @@ if(!ReferenceEquals(obj.GetType(), expected)) {
  // Tiles go first as repeated field 1 and the route second as field 2. The reader accepts them in
  // either order.
  System.Collections.Generic.List<caldarex.world.entities.STileDTO> list = obj.stile;
-if(list == null) {
-}else{
+if(list != null) {
  using (System.Collections.Generic.List<caldarex.world.entities.STileDTO>.Enumerator e = list.GetEnumerator()) {
     while(e.MoveNext()) {
       ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
@@ -473,8 +465,7 @@ if(list == null) {
  // A null route writes nothing, so after reading, route keeps whatever value the target object
  // already had.
  caldarex.world.entities.RouteDTO val = obj.route;
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(2, WireType.String, dest);
   SubItemToken token = ProtoWriter.StartSubItem(val, dest);
   Write(val, dest);
@@ -573,16 +564,14 @@ if(!ReferenceEquals(obj.GetType(), expected)) {
  // A null image writes no field. An empty array writes a zero-length field and reads back as an
  // empty array.
  byte[] val = obj.image;
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
   ProtoWriter.WriteBytes(val, dest);
 }
 }
 {
  System.Collections.Generic.List<caldarex.world.entities.STileDTO.EnrichmentDTO> list = obj.enrichment;
-if(list == null) {
-}else{
+if(list != null) {
  using (System.Collections.Generic.List<caldarex.world.entities.STileDTO.EnrichmentDTO>.Enumerator e = list.GetEnumerator()) {
     while(e.MoveNext()) {
       ProtoWriter.WriteFieldHeader(7, WireType.String, dest);
@@ -595,8 +584,7 @@ if(list == null) {
 }
 {
  System.Collections.Generic.List<caldarex.world.entities.STileDTO.RoutePointDTO> list = obj.roadpoint;
-if(list == null) {
-}else{
+if(list != null) {
  using (System.Collections.Generic.List<caldarex.world.entities.STileDTO.RoutePointDTO>.Enumerator e = list.GetEnumerator()) {
     while(e.MoveNext()) {
       ProtoWriter.WriteFieldHeader(8, WireType.String, dest);
@@ -756,8 +744,7 @@ if(!ReferenceEquals(obj.GetType(), expected)) {
 }
 {
  string val = obj.type;
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(1, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
 }
@@ -779,8 +766,7 @@ if(val == null) {
 }
 {
  string val = obj.parent;
-if(val == null) {
-}else{
+if(val != null) {
   ProtoWriter.WriteFieldHeader(5, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
 }
@@ -1022,8 +1008,7 @@ if(!ReferenceEquals(obj.GetType(), expected)) {
  // Connections nest inside each road point, which nests inside a tile, which nests inside a
  // package. Every level adds its own length prefix.
  System.Collections.Generic.List<caldarex.world.entities.STileDTO.RouteConnectionDTO> list = obj.connection;
-if(list == null) {
-}else{
+if(list != null) {
  using (System.Collections.Generic.List<caldarex.world.entities.STileDTO.RouteConnectionDTO>.Enumerator e = list.GetEnumerator()) {
     while(e.MoveNext()) {
       ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
