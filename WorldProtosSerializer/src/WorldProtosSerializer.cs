@@ -775,13 +775,9 @@ if(val != null) {
  // Unlike type and parent, display omits both null and empty. An empty display therefore reads
  // back as the object's default, not as an empty string.
  string val = obj.display;
-if(val != null) {
-if(global::System.String.Equals(val, "")) {
-} else {
+if(!string.IsNullOrEmpty(val)) {
   ProtoWriter.WriteFieldHeader(6, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
-}
-}else{
 }
 }
 {
@@ -906,24 +902,16 @@ if(!ReferenceEquals(obj.GetType(), expected)) {
 {
  // elemId and elemText skip both null and empty, so either one reads back as the class default.
  string val = obj.elemId;
-if(val != null) {
-if(global::System.String.Equals(val, "")) {
-} else {
+if(!string.IsNullOrEmpty(val)) {
   ProtoWriter.WriteFieldHeader(3, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
-}
-}else{
 }
 }
 {
  string val = obj.elemText;
-if(val != null) {
-if(global::System.String.Equals(val, "")) {
-} else {
+if(!string.IsNullOrEmpty(val)) {
   ProtoWriter.WriteFieldHeader(4, WireType.String, dest);
   ProtoWriter.WriteString(val, dest);
-}
-}else{
 }
 }
   ProtoWriter.AppendExtensionData(obj, dest);
