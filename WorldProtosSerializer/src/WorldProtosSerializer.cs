@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Security;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using caldarex.world.entities;
@@ -600,7 +599,7 @@ if(list != null) {
  // the constructed object holds, so the default must stay 0 for a round trip to keep it.
  int val = obj.imageSingleColorCode;
 // Only a nonzero code costs bytes. For example, 5 takes a 1-byte header and a 1-byte varint.
-if(val != (int)0) {
+if(val != 0) {
   ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
   ProtoWriter.WriteInt32(val, dest);
 }
@@ -784,7 +783,7 @@ if(!string.IsNullOrEmpty(val)) {
  float val = obj.rotation;
 // A rotation of exactly 0 is omitted, and the 4-byte float is written only when nonzero. Negative
 // zero compares equal to 0, so it is dropped too and reads back as the default.
-if(val != (float)0) {
+if(val != 0) {
   ProtoWriter.WriteFieldHeader(7, WireType.Fixed32, dest);
   ProtoWriter.WriteSingle(val, dest);
 }
