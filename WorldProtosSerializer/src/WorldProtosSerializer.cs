@@ -48,18 +48,12 @@ if(val != null) {
   ProtoWriter.WriteString(val, dest);
 }
 }
-{
- // Doubles are always written, even when 0, as a 1-byte header and 8 fixed bytes. For field 3 the
- // header is (3 << 3) | 1 = 25.
- double val = obj.lat;
+  // Doubles are always written, even when 0, as a 1-byte header and 8 fixed bytes. For field 3 the
+  // header is (3 << 3) | 1 = 25.
   ProtoWriter.WriteFieldHeader(3, WireType.Fixed64, dest);
-  ProtoWriter.WriteDouble(val, dest);
-}
-{
- double val = obj.lon;
+  ProtoWriter.WriteDouble(obj.lat, dest);
   ProtoWriter.WriteFieldHeader(4, WireType.Fixed64, dest);
-  ProtoWriter.WriteDouble(val, dest);
-}
+  ProtoWriter.WriteDouble(obj.lon, dest);
 {
  System.Collections.Generic.List<caldarex.world.entities.RouteDTO.NavigationPointDTO> list = obj.point;
 if(list != null) {
@@ -212,36 +206,21 @@ Type expected = typeof(caldarex.world.entities.RouteDTO.NavigationPointDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RouteDTO.NavigationPointDTO), obj.GetType());
 }
-{
- int val = obj.id;
   // Int32 is written as a plain varint. A value of 300 takes 2 bytes, but any negative id takes 10
   // bytes because it is sign-extended to 64 bits.
   ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
-{
- bool val = obj.junction;
+  ProtoWriter.WriteInt32(obj.id, dest);
   // Booleans are always written, even false, at 1 byte after the header.
   ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-  ProtoWriter.WriteBoolean(val, dest);
-}
-{
- float val = obj.locx;
+  ProtoWriter.WriteBoolean(obj.junction, dest);
   // Coordinates are written as 4-byte floats, so values are limited to single precision. Near
   // 100000 the spacing between representable values is about 0.008.
   ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
-{
- float val = obj.locy;
+  ProtoWriter.WriteSingle(obj.locx, dest);
   ProtoWriter.WriteFieldHeader(4, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
-{
- float val = obj.locz;
+  ProtoWriter.WriteSingle(obj.locy, dest);
   ProtoWriter.WriteFieldHeader(5, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
+  ProtoWriter.WriteSingle(obj.locz, dest);
 {
  string val = obj.linked;
 if(val != null) {
@@ -337,22 +316,13 @@ Type expected = typeof(caldarex.world.entities.RouteDTO.RouteStageDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RouteDTO.RouteStageDTO), obj.GetType());
 }
-{
- // The stage and point ids are written even when 0, so 0 round-trips as an explicit value.
- int val = obj.stageId;
+  // The stage and point ids are written even when 0, so 0 round-trips as an explicit value.
   ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
-{
- int val = obj.startPointId;
+  ProtoWriter.WriteInt32(obj.stageId, dest);
   ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
-{
- int val = obj.endPointId;
+  ProtoWriter.WriteInt32(obj.startPointId, dest);
   ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
+  ProtoWriter.WriteInt32(obj.endPointId, dest);
 {
  string val = obj.startDisplayName;
 if(val != null) {
@@ -534,31 +504,16 @@ Type expected = typeof(caldarex.world.entities.STileDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO), obj.GetType());
 }
-{
- int val = obj.tx;
   ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
-{
- int val = obj.ty;
+  ProtoWriter.WriteInt32(obj.tx, dest);
   ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
-{
- float val = obj.x;
+  ProtoWriter.WriteInt32(obj.ty, dest);
   ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
-{
- float val = obj.y;
+  ProtoWriter.WriteSingle(obj.x, dest);
   ProtoWriter.WriteFieldHeader(4, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
-{
- float val = obj.z;
+  ProtoWriter.WriteSingle(obj.y, dest);
   ProtoWriter.WriteFieldHeader(5, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
+  ProtoWriter.WriteSingle(obj.z, dest);
 {
  // A null image writes no field. An empty array writes a zero-length field and reads back as an
  // empty array.
@@ -748,21 +703,12 @@ if(val != null) {
   ProtoWriter.WriteString(val, dest);
 }
 }
-{
- float val = obj.x;
   ProtoWriter.WriteFieldHeader(2, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
-{
- float val = obj.y;
+  ProtoWriter.WriteSingle(obj.x, dest);
   ProtoWriter.WriteFieldHeader(3, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
-{
- float val = obj.z;
+  ProtoWriter.WriteSingle(obj.y, dest);
   ProtoWriter.WriteFieldHeader(4, WireType.Fixed32, dest);
-  ProtoWriter.WriteSingle(val, dest);
-}
+  ProtoWriter.WriteSingle(obj.z, dest);
 {
  string val = obj.parent;
 if(val != null) {
@@ -886,18 +832,12 @@ Type expected = typeof(caldarex.world.entities.STileDTO.RouteConnectionDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO.RouteConnectionDTO), obj.GetType());
 }
-{
- // These x and z are integers sent as varints, unlike the float positions on tiles and
- // decorations. Negative values cost 10 bytes each.
- int val = obj.x;
+  // These x and z are integers sent as varints, unlike the float positions on tiles and
+  // decorations. Negative values cost 10 bytes each.
   ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
-{
- int val = obj.z;
+  ProtoWriter.WriteInt32(obj.x, dest);
   ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
+  ProtoWriter.WriteInt32(obj.z, dest);
 {
  // elemId and elemText skip both null and empty, so either one reads back as the class default.
  string val = obj.elemId;
@@ -981,16 +921,10 @@ Type expected = typeof(caldarex.world.entities.STileDTO.RoutePointDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
   TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO.RoutePointDTO), obj.GetType());
 }
-{
- int val = obj.x;
   ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
-{
- int val = obj.z;
+  ProtoWriter.WriteInt32(obj.x, dest);
   ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-  ProtoWriter.WriteInt32(val, dest);
-}
+  ProtoWriter.WriteInt32(obj.z, dest);
 {
  // Connections nest inside each road point, which nests inside a tile, which nests inside a
  // package. Every level adds its own length prefix.
