@@ -28,7 +28,7 @@ Type expected = typeof(caldarex.world.entities.RouteDTO);
 // Only the exact RouteDTO type is accepted. A derived instance throws, because its extra members
 // would otherwise be dropped silently from the output.
 if(!ReferenceEquals(obj.GetType(), expected)) {
-  TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RouteDTO), obj.GetType());
+  TypeModel.ThrowUnexpectedSubtype(expected, obj.GetType());
 }
 {
  // Field numbers and wire types here are the stored format. Changing a number or a type makes
@@ -204,7 +204,7 @@ if(list == null) {
 private static void Write(caldarex.world.entities.RouteDTO.NavigationPointDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.RouteDTO.NavigationPointDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
-  TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RouteDTO.NavigationPointDTO), obj.GetType());
+  TypeModel.ThrowUnexpectedSubtype(expected, obj.GetType());
 }
   // Int32 is written as a plain varint. A value of 300 takes 2 bytes, but any negative id takes 10
   // bytes because it is sign-extended to 64 bits.
@@ -314,7 +314,7 @@ if(val != null) { obj.linked = val; }
 private static void Write(caldarex.world.entities.RouteDTO.RouteStageDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.RouteDTO.RouteStageDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
-  TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RouteDTO.RouteStageDTO), obj.GetType());
+  TypeModel.ThrowUnexpectedSubtype(expected, obj.GetType());
 }
   // The stage and point ids are written even when 0, so 0 round-trips as an explicit value.
   ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
@@ -413,7 +413,7 @@ if(val != null) { obj.targetDisplayName = val; }
 private static void Write(caldarex.world.entities.RoutePackageDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.RoutePackageDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
-  TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.RoutePackageDTO), obj.GetType());
+  TypeModel.ThrowUnexpectedSubtype(expected, obj.GetType());
 }
 {
  // Tiles go first as repeated field 1 and the route second as field 2. The reader accepts them in
@@ -502,7 +502,7 @@ if(val != null) { obj.route = val; }
 private static void Write(caldarex.world.entities.STileDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.STileDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
-  TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO), obj.GetType());
+  TypeModel.ThrowUnexpectedSubtype(expected, obj.GetType());
 }
   ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
   ProtoWriter.WriteInt32(obj.tx, dest);
@@ -694,7 +694,7 @@ obj.imageSingleColorCode = val;
 private static void Write(caldarex.world.entities.STileDTO.EnrichmentDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.STileDTO.EnrichmentDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
-  TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO.EnrichmentDTO), obj.GetType());
+  TypeModel.ThrowUnexpectedSubtype(expected, obj.GetType());
 }
 {
  string val = obj.type;
@@ -830,7 +830,7 @@ obj.rotation = val;
 private static void Write(caldarex.world.entities.STileDTO.RouteConnectionDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.STileDTO.RouteConnectionDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
-  TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO.RouteConnectionDTO), obj.GetType());
+  TypeModel.ThrowUnexpectedSubtype(expected, obj.GetType());
 }
   // These x and z are integers sent as varints, unlike the float positions on tiles and
   // decorations. Negative values cost 10 bytes each.
@@ -919,7 +919,7 @@ if(val != null) { obj.elemText = val; }
 private static void Write(caldarex.world.entities.STileDTO.RoutePointDTO obj, ProtoWriter dest) {
 Type expected = typeof(caldarex.world.entities.STileDTO.RoutePointDTO);
 if(!ReferenceEquals(obj.GetType(), expected)) {
-  TypeModel.ThrowUnexpectedSubtype(typeof(caldarex.world.entities.STileDTO.RoutePointDTO), obj.GetType());
+  TypeModel.ThrowUnexpectedSubtype(expected, obj.GetType());
 }
   ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
   ProtoWriter.WriteInt32(obj.x, dest);
