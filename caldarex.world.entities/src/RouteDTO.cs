@@ -50,7 +50,7 @@ namespace caldarex.world.entities {
     /// <summary>
     /// A point on the route. RouteStageDTO refers to points through id.
     /// </summary>
-    [global::System.Serializable, ProtoContract(Name = @"NavigationPointDTO")]
+    [Serializable, ProtoContract(Name = @"NavigationPointDTO")]
     public class NavigationPointDTO : ProtoBuf.IExtensible {
       private int _id;
       [ProtoMember(1, IsRequired = true, Name = @"id", DataFormat = DataFormat.TwosComplement)]
@@ -105,7 +105,7 @@ namespace caldarex.world.entities {
     /// A leg of the route between two navigation points, identified by their id values. The display
     /// names are the texts shown for the start and the end.
     /// </summary>
-    [global::System.Serializable, ProtoContract(Name = @"RouteStageDTO")]
+    [Serializable, ProtoContract(Name = @"RouteStageDTO")]
     public class RouteStageDTO : ProtoBuf.IExtensible {
       private int _stageId;
       [ProtoMember(1, IsRequired = true, Name = @"stageId", DataFormat = DataFormat.TwosComplement)]

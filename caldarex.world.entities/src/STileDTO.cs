@@ -91,7 +91,7 @@ namespace caldarex.world.entities {
     /// A decoration placed on a tile. The required strings have no initialiser and are null when
     /// not set.
     /// </summary>
-    [global::System.Serializable, ProtoContract(Name = @"EnrichmentDTO")]
+    [Serializable, ProtoContract(Name = @"EnrichmentDTO")]
     public class EnrichmentDTO : ProtoBuf.IExtensible {
       private string _type;
       [ProtoMember(1, IsRequired = true, Name = @"type", DataFormat = DataFormat.Default)]
@@ -153,7 +153,7 @@ namespace caldarex.world.entities {
     /// <summary>
     /// A road point on integer x/z coordinates, with its outgoing connections kept in order.
     /// </summary>
-    [global::System.Serializable, ProtoContract(Name = @"RoutePointDTO")]
+    [Serializable, ProtoContract(Name = @"RoutePointDTO")]
     public class RoutePointDTO : ProtoBuf.IExtensible {
       private int _x;
       [ProtoMember(1, IsRequired = true, Name = @"x", DataFormat = DataFormat.TwosComplement)]
@@ -185,7 +185,7 @@ namespace caldarex.world.entities {
     /// A link from a road point to the point at x/z. elemId and elemText are optional and are
     /// omitted when empty.
     /// </summary>
-    [global::System.Serializable, ProtoContract(Name = @"RouteConnectionDTO")]
+    [Serializable, ProtoContract(Name = @"RouteConnectionDTO")]
     public class RouteConnectionDTO : ProtoBuf.IExtensible {
       private int _x;
       [ProtoMember(1, IsRequired = true, Name = @"x", DataFormat = DataFormat.TwosComplement)]
